@@ -45,6 +45,7 @@ public class Warner : MonoBehaviour {
 		   // Converts pixels to 0–1 screen fractions, the space GUIText uses. A point at (540,
 		   // 960) on a 1080x1920 screen gives (0.5, 0.5).
 		   transform.localPosition = new Vector3(pscreen.x/Screen.width,pscreen.y/Screen.height,2f);
+		   warner.text = valured;
 
 	}
 }

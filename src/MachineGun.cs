@@ -1,0 +1,6 @@
+/// <summary>
+/// The gun on the car.
+/// </summary>
+public class MachineGun : WeaponController
+{
+}
