@@ -88,11 +88,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public bool activeSelf
-        {
-            get { return active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
