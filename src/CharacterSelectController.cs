@@ -121,11 +121,12 @@ public class CharacterSelectController : MonoBehaviour
                 }
                 else if (currentCarNo == 1)
                 {
-                    // Cars 1 and 2 only change state when their purchase flag is 1. Otherwise the
+                    // Cars 1 and 2 only start a run when their purchase flag is 1. Otherwise the
                     // button click has no effect.
                     if (GameManager.Instance.IsCar1Purchased == 1)
                     {
                         mainMat.SetTexture("_MainTex", textures[currentCarNo]);
+                        LevelManager.Instance.StartGame(1);
                         GameManager.Instance.ChangeState(GameManager.State.GAME_PLAY);
                     }
 
@@ -135,6 +136,7 @@ public class CharacterSelectController : MonoBehaviour
                     if (GameManager.Instance.IsCar2Purchased == 1)
                     {
                         mainMat.SetTexture("_MainTex", textures[currentCarNo]);
+                        LevelManager.Instance.StartGame(1);
                         GameManager.Instance.ChangeState(GameManager.State.GAME_PLAY);
                     }
                 }

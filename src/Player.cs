@@ -112,7 +112,6 @@ public class Player : MonoBehaviour
             linearVector.y += Physics.gravity.y * Time.deltaTime;
             // Forward distance scales with frame time, so velocity is in units per second.
             linearVector.z = velocity * Time.deltaTime;
-            linearVector.y += Physics.gravity.y * Time.deltaTime;
             controller.Move(linearVector);
             PlayCarSound();
 

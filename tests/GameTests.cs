@@ -165,6 +165,7 @@ public class GameTests : IDisposable
         PlayerPrefs.SetInt("IsCar2Purchased", 1);
         Do("click CharacterSelect OnNextButtonClicked");
         AssertShowing("GamePlay");
+        Assert.InRange(Car.position.z, -5, -4);
     }
 
     [Fact]
