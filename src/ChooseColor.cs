@@ -18,7 +18,6 @@ public class ChooseColor : MonoBehaviour
 
     public void DisplayCOlorToSelect()
     {
-        string colorOfCar = string.Empty;
         // Maps a selection key to a colour name. Other values are shown as they are. The flag is
         // overwritten, so a second call keeps the name.
         if (GameManager.Instance.FindingText.Equals("selection_ball_1"))
